@@ -247,6 +247,7 @@ public class GameManager : MonoBehaviour {
 			// "chapaInstantiate" + i names.
 			ChapaPlayer1 = Instantiate(ChapaP1, m_Chapas[i].m_SpawnPoint.position, m_Chapas[i].m_SpawnPoint.rotation) as Rigidbody;
 			ChapaPlayer1.name = "chapaInstantiate" + i;
+			m_Chapas[i].m_Instance = ChapaPlayer1.gameObject;
 
 			if (i < 4) {
 				ChapaPlayer1.tag = "Player2";

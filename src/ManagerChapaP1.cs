@@ -47,6 +47,8 @@ public class ManagerChapaP1
     
     public void EnableControl ()
     {
+        m_Movement = m_Instance.GetComponent<ChapaP1Movement> ();
+        m_Shooting = m_Instance.GetComponent<ChapaShooting> ();
         m_Movement.enabled = true;
         m_Shooting.enabled = true;
     }
