@@ -168,9 +168,7 @@ public class GameManager : MonoBehaviour {
 					canvasTurno2 [i].SetActive (false);
 					canvasTurno1 [i].SetActive (true);
 				}
-				// Freezes indexes 0..4, so one chapa beyond the visitante set (index 4) is also
-				// frozen.
-				for (int i = 0; i < 5; i++) {
+				for (int i = 0; i < 4; i++) {
 					m_chapa_rigid [i].constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
 				}
 				m_cambioTurno = !m_cambioTurno;
@@ -507,12 +505,8 @@ public class GameManager : MonoBehaviour {
 				// fan. The other blocks use (1, 8) for 5 of 7 and (1, 9) for 6 of 8.
 				if (Random.Range (1, 10) > 2) {
 					Vector3 pos = new Vector3 (pospublicoX, pospublicoY, pospublicoZ) * spacing;
-					Instantiate (PublicoStadio, pos, Quaternion.identity);
 
-					// The colour is written to the prefab asset, not to the instance just created.
-					// It therefore affects the next Instantiate call, so each fan shows the colour
-					// picked for the one before it.
-					MeshRenderer[] rend = PublicoStadio.GetComponentsInChildren<MeshRenderer> ();
+					MeshRenderer[] rend = Instantiate (PublicoStadio, pos, Quaternion.identity).GetComponentsInChildren<MeshRenderer> ();
 					// This end stand only shows player 1's colours. The opposite end stand further
 					// down only shows player 2's.
 					iconoPlayer = stringIconoPlayer1;
@@ -559,9 +553,8 @@ public class GameManager : MonoBehaviour {
 			{
 				if (Random.Range (1, 8) > 2) {
 					Vector3 pos = new Vector3 (pospublicoX, pospublicoY, pospublicoZ) * spacing;
-					Instantiate (PublicoStadio, pos, Quaternion.identity);
 
-					MeshRenderer[] rend = PublicoStadio.GetComponentsInChildren<MeshRenderer> ();
+					MeshRenderer[] rend = Instantiate (PublicoStadio, pos, Quaternion.identity).GetComponentsInChildren<MeshRenderer> ();
 					iconoPlayer = stringIconoPlayer1;
 					switch (iconoPlayer) {
 					case "Icon4":
@@ -606,9 +599,8 @@ public class GameManager : MonoBehaviour {
 			{
 				if (Random.Range (1, 9) > 2) {
 					Vector3 pos = new Vector3 (pospublicoX, pospublicoY, pospublicoZ) * spacing;
-					Instantiate (PublicoLat, pos, Quaternion.identity);
 
-					MeshRenderer[] rend = PublicoLat.GetComponentsInChildren<MeshRenderer> ();
+					MeshRenderer[] rend = Instantiate (PublicoLat, pos, Quaternion.identity).GetComponentsInChildren<MeshRenderer> ();
 					// Side stands mix the fans. Random.Range(1,6) > 2 is true for 3 of 5 values,
 					// so 60% take one player's colours. The other side's stands reverse which
 					// player gets the 60%.
@@ -660,9 +652,8 @@ public class GameManager : MonoBehaviour {
 			{
 				if (Random.Range (1, 9) > 2) {
 					Vector3 pos = new Vector3 (pospublicoX, pospublicoY, pospublicoZ) * spacing;
-					Instantiate (PublicoLat, pos, Quaternion.identity);
 
-					MeshRenderer[] rend = PublicoLat.GetComponentsInChildren<MeshRenderer> ();
+					MeshRenderer[] rend = Instantiate (PublicoLat, pos, Quaternion.identity).GetComponentsInChildren<MeshRenderer> ();
 					if (Random.Range (1, 6) > 2) {
 						iconoPlayer = stringIconoPlayer2;
 					} else {
@@ -711,9 +702,8 @@ public class GameManager : MonoBehaviour {
 			{
 				if (Random.Range (1, 9) > 2) {
 					Vector3 pos = new Vector3 (pospublicoX, pospublicoY, pospublicoZ) * spacing;
-					Instantiate (PublicoLat, pos, Quaternion.identity);
 
-					MeshRenderer[] rend = PublicoLat.GetComponentsInChildren<MeshRenderer> ();
+					MeshRenderer[] rend = Instantiate (PublicoLat, pos, Quaternion.identity).GetComponentsInChildren<MeshRenderer> ();
 					if (Random.Range (1, 6) > 2) {
 						iconoPlayer = stringIconoPlayer2;
 					} else {
@@ -762,9 +752,8 @@ public class GameManager : MonoBehaviour {
 			{
 				if (Random.Range (1, 10) > 2) {
 					Vector3 pos = new Vector3 (pospublicoX, pospublicoY, pospublicoZ) * spacing;
-					Instantiate (PublicoStadio, pos, Quaternion.identity);
 
-					MeshRenderer[] rend = PublicoStadio.GetComponentsInChildren<MeshRenderer> ();
+					MeshRenderer[] rend = Instantiate (PublicoStadio, pos, Quaternion.identity).GetComponentsInChildren<MeshRenderer> ();
 					iconoPlayer = stringIconoPlayer2;
 					switch (iconoPlayer) {
 					case "Icon4":
@@ -809,9 +798,8 @@ public class GameManager : MonoBehaviour {
 			{
 				if (Random.Range (1, 9) > 2) {
 					Vector3 pos = new Vector3 (pospublicoX, pospublicoY, pospublicoZ) * spacing;
-					Instantiate (PublicoStadio, pos, Quaternion.identity);
 
-					MeshRenderer[] rend = PublicoStadio.GetComponentsInChildren<MeshRenderer> ();
+					MeshRenderer[] rend = Instantiate (PublicoStadio, pos, Quaternion.identity).GetComponentsInChildren<MeshRenderer> ();
 					iconoPlayer = stringIconoPlayer2;
 					switch (iconoPlayer) {
 					case "Icon4":
@@ -856,9 +844,8 @@ public class GameManager : MonoBehaviour {
 			{
 				if (Random.Range (1, 9) > 2) {
 					Vector3 pos = new Vector3 (pospublicoX, pospublicoY, pospublicoZ) * spacing;
-					Instantiate (PublicoLat, pos, Quaternion.identity);
 
-					MeshRenderer[] rend = PublicoLat.GetComponentsInChildren<MeshRenderer> ();
+					MeshRenderer[] rend = Instantiate (PublicoLat, pos, Quaternion.identity).GetComponentsInChildren<MeshRenderer> ();
 					if (Random.Range (1, 6) > 2) {
 						iconoPlayer = stringIconoPlayer1;
 					} else {
@@ -907,9 +894,8 @@ public class GameManager : MonoBehaviour {
 			{
 				if (Random.Range (1, 9) > 2) {
 					Vector3 pos = new Vector3 (pospublicoX, pospublicoY, pospublicoZ) * spacing;
-					Instantiate (PublicoLat, pos, Quaternion.identity);
 
-					MeshRenderer[] rend = PublicoLat.GetComponentsInChildren<MeshRenderer> ();
+					MeshRenderer[] rend = Instantiate (PublicoLat, pos, Quaternion.identity).GetComponentsInChildren<MeshRenderer> ();
 					if (Random.Range (1, 6) > 2) {
 						iconoPlayer = stringIconoPlayer1;
 					} else {
@@ -959,9 +945,8 @@ public class GameManager : MonoBehaviour {
 			{
 				if (Random.Range (1, 9) > 2) {
 					Vector3 pos = new Vector3 (pospublicoX, pospublicoY, pospublicoZ) * spacing;
-					Instantiate (PublicoLat, pos, Quaternion.identity);
 
-					MeshRenderer[] rend = PublicoLat.GetComponentsInChildren<MeshRenderer> ();
+					MeshRenderer[] rend = Instantiate (PublicoLat, pos, Quaternion.identity).GetComponentsInChildren<MeshRenderer> ();
 					if (Random.Range (1, 6) > 2) {
 						iconoPlayer = stringIconoPlayer1;
 					} else {
