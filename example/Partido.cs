@@ -49,7 +49,7 @@ public class Partido {
 		}
 		new GameObject ("SFXGoal").AddComponent<AudioSource> ();
 		new GameObject ("SFXFin").AddComponent<AudioSource> ();
-		GameObject cam = Objeto ("Main Camera", 0f, -1.2f);
+		GameObject cam = new GameObject ("Main Camera");
 		cam.tag = "MainCamera";
 		cam.transform.position = new Vector3 (0f, 20f, -1.2f);
 		cam.transform.rotation = Quaternion.Euler (90f, 0f, 0f);
@@ -183,24 +183,30 @@ public class Partido {
 
 	public string Estado (Dictionary<GameObject, Vector3> antes) {
 		List<GameObject> chapas = Moviles ().Take (8).ToList ();
-		IEnumerable<string> turno = chapas.SelectMany (c => c.GetComponentsInChildren<Transform> ())
+		IEnumerable<string> turno = chapas.SelectMany (c => c.transform.Cast<Transform> ())
 			.Where (t => t.tag.StartsWith ("UITurno") && t.gameObject.activeSelf).Select (t => t.tag).Distinct ();
 		IEnumerable<int> frozen = Enumerable.Range (0, chapas.Count).Where (i => chapas[i].GetComponent<Rigidbody> ().constraints != RigidbodyConstraints.None);
 		IEnumerable<string> moved = Moviles ().Where (g => !antes.ContainsKey (g) || Lugar (antes[g]) != Lugar (g.transform.position))
-			.Select (g => g.name + " " + Lugar (g.transform.position) + (g.activeSelf ? "" : " hidden"));
+			.Select (g => g.name + " " + Lugar (g.transform.position));
 		IEnumerable<string> sounds = new[] { "VariablesGlobales", "SFXGoal", "SFXFin" }.Where (s => GameObject.Find (s).GetComponent<AudioSource> ().isPlaying);
 		float[] speeds = GameObject.FindGameObjectsWithTag ("Publico").Concat (GameObject.FindGameObjectsWithTag ("PublicoLat")).Select (f => f.GetComponent<Animator> ().speed).ToArray ();
 		return string.Format (CultureInfo.InvariantCulture,
-			"  text \"{0}\" | score {1}-{2} | turn {3} | frozen {4} | moved {5} | confetti {6} | sounds {7} | crowd {8:0.00}",
+			"  text \"{0}\" | score {1}-{2} | turn {3} | frozen {4} | moved {5} | ball {6} | confetti {7} | sounds {8} | crowd {9:0.00}",
 			gm.m_GoalText.text, gm.m_MarcadorLocal.text, gm.m_MarcadorVisitor.text, string.Join (",", turno),
-			string.Join (",", frozen), string.Join ("; ", moved), gm.Confeti.enableEmission ? "on" : "off",
-			string.Join (",", sounds), speeds.Average ());
+			string.Join (",", frozen), string.Join ("; ", moved), balon.activeSelf ? "shown" : "hidden",
+			gm.Confeti.enableEmission ? "on" : "off", string.Join (",", sounds), speeds.Average ());
+	}
+
+	// Builds the match and says, once, how many fans show each team's colours.
+	static Partido Empezar (string kit1, string kit2) {
+		Partido p = Build (kit1, kit2);
+		Console.WriteLine ("match: end stands " + Colores ("Publico") + "; side stands " + Colores ("PublicoLat"));
+		return p;
 	}
 
 	public static void Main (string[] args) {
 		string kit1 = args.Length == 2 ? args[0] : "Icon4", kit2 = args.Length == 2 ? args[1] : "Icon5";
-		Partido p = Build (kit1, kit2);
-		Console.WriteLine ("match: end stands " + Colores ("Publico") + "; side stands " + Colores ("PublicoLat"));
+		Partido p = Empezar (kit1, kit2);
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
 			Dictionary<GameObject, Vector3> antes = p.Moviles ().ToDictionary (g => g, g => g.transform.position);
@@ -210,8 +216,7 @@ public class Partido {
 			} else if (Host.levelLoaded != null) {
 				Console.WriteLine ("  level " + Host.levelLoaded + " loaded");
 				Host.levelLoaded = null;
-				p = Build (kit1, kit2);
-				Console.WriteLine ("match: end stands " + Colores ("Publico") + "; side stands " + Colores ("PublicoLat"));
+				p = Empezar (kit1, kit2);
 			} else {
 				Console.WriteLine (p.Estado (antes) + (line.StartsWith ("slider") ? " | slider " + p.slider.GetComponent<Text> ().text : "")
 					+ (line.StartsWith ("mouse") ? " | window faces " + Lugar (p.ventana.transform.rotation * new Vector3 (0f, 0f, 1f)) : ""));

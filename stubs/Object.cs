@@ -86,13 +86,15 @@ namespace UnityEngine {
 			return default (T);
 		}
 
+		// Those of this object and of its active children, as Unity does by default.
 		public T[] GetComponentsInChildren<T> () {
 			List<T> found = new List<T> ();
 			foreach (Component c in m_Components)
 				if (c is T t)
 					found.Add (t);
 			foreach (Transform child in transform)
-				found.AddRange (child.gameObject.GetComponentsInChildren<T> ());
+				if (child.gameObject.activeSelf)
+					found.AddRange (child.gameObject.GetComponentsInChildren<T> ());
 			return found.ToArray ();
 		}
 

@@ -19,7 +19,7 @@ public class ChapasTests {
 
 	// Whether the turn indicator of chapa i shows.
 	static bool Indicador (Partido p, int i) {
-		return p.Chapa (i).GetComponentsInChildren<Transform> ().Single (t => t.tag.StartsWith ("UITurno")).gameObject.activeSelf;
+		return p.Chapa (i).transform.Cast<Transform> ().Single (t => t.tag.StartsWith ("UITurno")).gameObject.activeSelf;
 	}
 
 	static Vector3[] Posiciones (Partido p) {
@@ -116,6 +116,7 @@ public class ChapasTests {
 		p.Play ("swipe 4 0 0");
 		p.Play ("goal local");
 		Assert.Equal (1, Globales ().getVaribleGoalLocal ());
+		Assert.False (p.balon.activeSelf);
 		Assert.Equal ("1", p.gm.m_MarcadorVisitor.text);
 		for (int i = 0; i < 8; i++) {
 			Assert.Equal (i >= 4, Indicador (p, i));
