@@ -17,16 +17,16 @@ namespace UnityEngine {
 		// Copies the object with its children and components into the scene, wakes the copy and
 		// returns the copy of what it was given.
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object {
-			GameObject source = (original as GameObject) ?? ((Component)(Object)original).gameObject;
+			Component component = original as Component;
+			GameObject source = component == null ? original as GameObject : component.gameObject;
 			GameObject copy = source.Copy (null);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			copy.name = source.name + "(Clone)";
 			foreach (MonoBehaviour b in copy.GetComponentsInChildren<MonoBehaviour> ())
 				b.Send ("Awake");
-			if (original is GameObject)
-				return (T)(Object)copy;
-			return (T)(Object)copy.m_Components[source.m_Components.IndexOf ((Component)(Object)original)];
+			Object made = component == null ? copy : copy.m_Components[source.m_Components.IndexOf (component)];
+			return (T)made;
 		}
 	}
 
