@@ -182,11 +182,11 @@ public class Partido {
 	}
 
 	public string Estado (Dictionary<GameObject, Vector3> antes) {
-		List<GameObject> chapas = Moviles ().Take (8).ToList ();
+		List<GameObject> moviles = Moviles (), chapas = moviles.Take (8).ToList ();
 		IEnumerable<string> turno = chapas.SelectMany (c => c.transform.Cast<Transform> ())
 			.Where (t => t.tag.StartsWith ("UITurno") && t.gameObject.activeSelf).Select (t => t.tag).Distinct ();
 		IEnumerable<int> frozen = Enumerable.Range (0, chapas.Count).Where (i => chapas[i].GetComponent<Rigidbody> ().constraints != RigidbodyConstraints.None);
-		IEnumerable<string> moved = Moviles ().Where (g => !antes.ContainsKey (g) || Lugar (antes[g]) != Lugar (g.transform.position))
+		IEnumerable<string> moved = moviles.Where (g => !antes.ContainsKey (g) || Lugar (antes[g]) != Lugar (g.transform.position))
 			.Select (g => g.name + " " + Lugar (g.transform.position));
 		IEnumerable<string> sounds = new[] { "VariablesGlobales", "SFXGoal", "SFXFin" }.Where (s => GameObject.Find (s).GetComponent<AudioSource> ().isPlaying);
 		float[] speeds = GameObject.FindGameObjectsWithTag ("Publico").Concat (GameObject.FindGameObjectsWithTag ("PublicoLat")).Select (f => f.GetComponent<Animator> ().speed).ToArray ();

@@ -22,6 +22,14 @@ public class ChapasTests {
 		return p.Chapa (i).transform.Cast<Transform> ().Single (t => t.tag.StartsWith ("UITurno")).gameObject.activeSelf;
 	}
 
+	// The side that kicks off shows its indicators; the other side's chapas are frozen.
+	static void KicksOff (Partido p, bool local) {
+		for (int i = 0; i < 8; i++) {
+			Assert.Equal (local == (i >= 4), Indicador (p, i));
+			Assert.Equal (local == (i < 4), Frozen (p.Chapa (i)));
+		}
+	}
+
 	static Vector3[] Posiciones (Partido p) {
 		return Enumerable.Range (0, 8).Select (i => p.Chapa (i).transform.position).ToArray ();
 	}
@@ -98,10 +106,7 @@ public class ChapasTests {
 		Assert.True (p.gm.Confeti.enableEmission);
 		Assert.True (GameObject.Find ("SFXGoal").GetComponent<AudioSource> ().isPlaying);
 		Assert.All (GameObject.FindGameObjectsWithTag ("Publico"), f => Assert.InRange (f.GetComponent<Animator> ().speed, 0.8f, 1.3f));
-		for (int i = 0; i < 8; i++) {
-			Assert.Equal (i < 4, Indicador (p, i));
-			Assert.Equal (i >= 4, Frozen (p.Chapa (i)));
-		}
+		KicksOff (p, false);
 		p.Play ("wait 4");
 		Assert.Equal ("READY?", p.gm.m_GoalText.text);
 		Assert.Equal (p.gm.m_Chapas.Select (m => m.m_SpawnPoint.position), Posiciones (p));
@@ -118,10 +123,7 @@ public class ChapasTests {
 		Assert.Equal (1, Globales ().getVaribleGoalLocal ());
 		Assert.False (p.balon.activeSelf);
 		Assert.Equal ("1", p.gm.m_MarcadorVisitor.text);
-		for (int i = 0; i < 8; i++) {
-			Assert.Equal (i >= 4, Indicador (p, i));
-			Assert.Equal (i < 4, Frozen (p.Chapa (i)));
-		}
+		KicksOff (p, true);
 	}
 
 	[Fact]
