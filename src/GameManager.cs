@@ -243,7 +243,7 @@ public class GameManager : MonoBehaviour {
 			// The spawn index decides the team. 0..3 are tagged Player2 and use player 2's kit,
 			// 4..7 are tagged Player1. detectarChapa relies on the same split through the
 			// "chapaInstantiate" + i names.
-			ChapaPlayer1 = Instantiate(ChapaP1, m_Chapas[i].m_SpawnPoint.position, m_Chapas[i].m_SpawnPoint.rotation) as Rigidbody;
+			ChapaPlayer1 = Instantiate(ChapaP1, m_Chapas[i].m_SpawnPoint.position, m_Chapas[i].m_SpawnPoint.rotation);
 			ChapaPlayer1.name = "chapaInstantiate" + i;
 			m_Chapas[i].m_Instance = ChapaPlayer1.gameObject;
 
