@@ -1,4 +1,4 @@
-// The start: does Unity's part for the match scene. It builds the scene as the Unity scene would
+// Does Unity's part for the match scene. It builds the scene as the Unity scene would
 // hold it, on the stand-in in stubs/, then reads the host's events, one a line, from standard
 // input and after each prints what a player would see.
 using System;
